@@ -33,6 +33,7 @@ public class Shop_Script : MonoBehaviour {
 
         string[] skus = { "com.cymelix.gtr.gempack1", "com.cymelix.gtr.gempack2", "com.cymelix.gtr.gempack3", "com.cymelix.gtr.gempack4", "com.cymelix.gtr.pk1", "com.cymelix.gtr.pk2", "com.cymelix.gtr.pk3", "com.cymelix.gtr.pk4", "com.cymelix.gtr.pk5" };
         Prime31.GoogleIAB.queryInventory(skus);
+        Prime31.GoogleIAB.purchaseSucceededEvent = sku => BuySuccess(System.Array.IndexOf(skus, sku)); //구매 성공하면 지급
 
         CheckInAppBtn();
 

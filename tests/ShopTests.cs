@@ -92,6 +92,7 @@ public class ShopTests
     {
         Assert.Contains("full-screen ad shown", Restart());
         Assert.Contains("banner removed", Pay(4));
+        Assert.True(Shop.BTN_ONEBUY_1_BUYED.activeSelf);
         Assert.DoesNotContain("banner shown", Restart());
         Assert.DoesNotContain("full-screen ad shown", Restart());
         Singleton<DataManager>.Instance.gameData = new GameData();

@@ -69,6 +69,6 @@ public class EffectManager : MonoBehaviour
 
     public void AudioPlay_Success(int index_)
     {
-        AUDIO[index_].Play();
+        AudioPlay(index_);
     }
 }

@@ -11,14 +11,14 @@ public class Admob_Video : MonoBehaviour {
     {
         instance = this;
 
-        Requset_Video_Ads();
+        Request_Video_Ads();
     }
 	
 	void Start () {
 		
 	}
     
-    public void Requset_Video_Ads()
+    public void Request_Video_Ads()
     {
         if(Prime31.AdMobAndroid.isRewardBasedAdReady().ToString() == "False")
             Prime31.AdMobAndroid.requestRewardBasedAd(Video_ADMOB_android);

@@ -46,7 +46,7 @@ public class DataBaseScript : MonoBehaviour
         return Inven_Empty_Numb() >= 10;
     }
 
-    public int Check_Inven_Inven_Empty() //첫 빈칸
+    public int Check_Inven_Empty() //첫 빈칸
     {
         return System.Array.IndexOf(Singleton<DataManager>.Instance.gameData.Inven_Turret_Index, -1);
     }

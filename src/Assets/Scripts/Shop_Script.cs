@@ -41,7 +41,7 @@ public class Shop_Script : MonoBehaviour {
         Check_GoalPack_UI();
         CheckItem_Buy_Btn();
         SetAutoBtn();
-        Admob_Video.instance.Requset_Video_Ads();
+        Admob_Video.instance.Request_Video_Ads();
     }
 
     void Update()
@@ -384,7 +384,7 @@ public class Shop_Script : MonoBehaviour {
         }
         else
         {
-            UnityAds_GTR.instance.ViewViedeo_admob();
+            UnityAds_GTR.instance.ViewVideo_admob();
         }
     }
 
@@ -407,22 +407,22 @@ public class Shop_Script : MonoBehaviour {
             UIEF_W_Script.instance.Make_UI_Effect(0);
         }
         else
-            UnityAds_GTR.instance.ViewViedeo_admob_10gem();
+            UnityAds_GTR.instance.ViewVideo_admob_10gem();
     }
 
     private void unityads_2()
     {
-        UnityAds_GTR.instance.ViewViedeo_2();
+        UnityAds_GTR.instance.ViewVideo_2();
         UIEF_W_Script.instance.Make_UI_Effect(0);
     }
     private void unityads_3()
     {
-        UnityAds_GTR.instance.ViewViedeo_3();
+        UnityAds_GTR.instance.ViewVideo_3();
         UIEF_W_Script.instance.Make_UI_Effect(0);
     }
     private void unityads_4()
     {
-        UnityAds_GTR.instance.ViewViedeo_4();
+        UnityAds_GTR.instance.ViewVideo_4();
         UIEF_W_Script.instance.Make_UI_Effect(0);
     }
 
@@ -531,7 +531,7 @@ public class Shop_Script : MonoBehaviour {
             {
                 Singleton<DataManager>.Instance.gameData.Gift[0]--; //기프트 수량--
 
-                int index_ = DataBaseScript.instance.Check_Inven_Inven_Empty(); //사용중이지 않은 인벤넘버를 가져옴
+                int index_ = DataBaseScript.instance.Check_Inven_Empty(); //사용중이지 않은 인벤넘버를 가져옴
                 int n_temp = DataBaseScript.instance.Get_Star_Draw_Turret_Gift_0();
                 int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(n_temp); //무기별 별확률을 구하여 무기 인덱스를 반환
 
@@ -575,7 +575,7 @@ public class Shop_Script : MonoBehaviour {
                 GameScript_Lobby.instance.GEM -= price_; //가격만큼 돈지불
 
 
-                int index_ = DataBaseScript.instance.Check_Inven_Inven_Empty(); //사용중이지 않은 인벤넘버를 가져옴
+                int index_ = DataBaseScript.instance.Check_Inven_Empty(); //사용중이지 않은 인벤넘버를 가져옴
                 int n_temp = DataBaseScript.instance.Get_Star_Draw_Turret_Rare();
                 int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(n_temp); //무기별 별확률을 구하여 무기 인덱스를 반환
 
@@ -622,7 +622,7 @@ public class Shop_Script : MonoBehaviour {
 
                 for (int i = 0; i < 10; i++) //10x니까 10회 돌리기
                 {
-                    int index_ = DataBaseScript.instance.Check_Inven_Inven_Empty();
+                    int index_ = DataBaseScript.instance.Check_Inven_Empty();
                     int n_temp = DataBaseScript.instance.Get_Star_Draw_Turret_Rare();
                     int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(n_temp);
 

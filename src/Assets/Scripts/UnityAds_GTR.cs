@@ -13,13 +13,13 @@ public class UnityAds_GTR : MonoBehaviour {
         Prime31.AdMobAndroid.rewardBasedAdWatchedEvent = Admob_Reward_End;
     }
 
-    public void ViewViedeo_admob()
+    public void ViewVideo_admob()
     {
         Gem_10 = false;
         Admob_Video.instance.Show_Video_Ads();
     }
 
-    public void ViewViedeo_admob_10gem()
+    public void ViewVideo_admob_10gem()
     {
         Gem_10 = true;
         Admob_Video.instance.Show_Video_Ads();
@@ -35,20 +35,20 @@ public class UnityAds_GTR : MonoBehaviour {
         {
             Shop_Script.instance.reward_admob_end();
         }
-        Admob_Video.instance.Requset_Video_Ads();
+        Admob_Video.instance.Request_Video_Ads();
     }
 
-    public void ViewViedeo_2()
+    public void ViewVideo_2()
     {
         ShowVideo(Shop_Script.instance.unityads_2_end);
     }
 
-    public void ViewViedeo_3()
+    public void ViewVideo_3()
     {
         ShowVideo(Shop_Script.instance.unityads_3_end);
     }
 
-    public void ViewViedeo_4()
+    public void ViewVideo_4()
     {
         ShowVideo(Shop_Script.instance.unityads_4_end);
     }

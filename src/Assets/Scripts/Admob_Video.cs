@@ -20,13 +20,13 @@ public class Admob_Video : MonoBehaviour {
     
     public void Request_Video_Ads()
     {
-        if(Prime31.AdMobAndroid.isRewardBasedAdReady().ToString() == "False")
+        if (!Prime31.AdMobAndroid.isRewardBasedAdReady())
             Prime31.AdMobAndroid.requestRewardBasedAd(Video_ADMOB_android);
     }
 
     public void Show_Video_Ads()
     {
-        if (Prime31.AdMobAndroid.isRewardBasedAdReady().ToString() == "True")
+        if (Prime31.AdMobAndroid.isRewardBasedAdReady())
         {
             Prime31.AdMobAndroid.showRewardBasedAd();
         }

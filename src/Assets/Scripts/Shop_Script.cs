@@ -258,7 +258,7 @@ public class Shop_Script : MonoBehaviour {
         {
             case 0: //7일 출석체크 구매하면 뽑기권 3개를 지급
                 Singleton<DataManager>.Instance.gameData.Gift[0] += 3;
-                EffectManager.instance.SystemMessage("" + DataTableManager.Instance.GetLanguageData(268), 1);
+                EffectManager.instance.SystemMessage(DataTableManager.Instance.GetLanguageData(268), 1);
                 break;
         }
 
@@ -465,13 +465,12 @@ public class Shop_Script : MonoBehaviour {
         DataStreamManager.instance.TimeBuff[3] = 600f;
         DataStreamManager.instance.BuffBool[3] = false;
 
-        int[] _setting = new int[2];
-        _setting = DataBaseScript.instance.Get_Turret_Piece_Draw_Ads();
+        int[] piece_ = DataBaseScript.instance.Get_Turret_Piece_Draw_Ads();
 
-        Singleton<DataManager>.Instance.gameData.Turret_Piece_Numb[_setting[0]] += _setting[1];
+        Singleton<DataManager>.Instance.gameData.Turret_Piece_Numb[piece_[0]] += piece_[1];
         GameScript_Lobby.instance.PlayerData_Save();
 
-        EffectManager.instance.SystemMessage_GET_TURRET_PIECE(_setting[0], _setting[1]);
+        EffectManager.instance.SystemMessage_GET_TURRET_PIECE(piece_[0], piece_[1]);
         GameScript_Lobby.instance.Close_UI();
         Check_Shop_Time();
     }
@@ -480,13 +479,12 @@ public class Shop_Script : MonoBehaviour {
         DataStreamManager.instance.TimeBuff[4] = 600f;
         DataStreamManager.instance.BuffBool[4] = false;
 
-        int[] _setting = new int[2];
-        _setting = DataBaseScript.instance.Get_Stone_Draw_End(0);
+        int[] stone_ = DataBaseScript.instance.Get_Stone_Draw_End(0);
 
-        Singleton<DataManager>.Instance.gameData.material_etc[_setting[0]] += _setting[1];
+        Singleton<DataManager>.Instance.gameData.material_etc[stone_[0]] += stone_[1];
         GameScript_Lobby.instance.PlayerData_Save();
 
-        EffectManager.instance.SystemMessage_GetMat_Full_One(_setting[0], _setting[1]);
+        EffectManager.instance.SystemMessage_GetMat_Full_One(stone_[0], stone_[1]);
         GameScript_Lobby.instance.Close_UI();
         Check_Shop_Time();
     }
@@ -557,7 +555,7 @@ public class Shop_Script : MonoBehaviour {
             }
             else
             {
-                EffectManager.instance.SystemMessage("" + DataTableManager.Instance.GetLanguageData_2(196), 2); //무기 풀 차서 다 못얻는다는 시스템 메시지 
+                EffectManager.instance.SystemMessage(DataTableManager.Instance.GetLanguageData_2(196), 2); //무기 풀 차서 다 못얻는다는 시스템 메시지 
                 EffectManager.instance.AudioPlay(2);
             }
         }
@@ -602,7 +600,7 @@ public class Shop_Script : MonoBehaviour {
             }
             else
             {
-                EffectManager.instance.SystemMessage("" + DataTableManager.Instance.GetLanguageData_2(196), 2); //무기 풀 차서 다 못얻는다는 시스템 메시지 
+                EffectManager.instance.SystemMessage(DataTableManager.Instance.GetLanguageData_2(196), 2); //무기 풀 차서 다 못얻는다는 시스템 메시지 
                 EffectManager.instance.AudioPlay(2);
             }
         }
@@ -651,7 +649,7 @@ public class Shop_Script : MonoBehaviour {
             }
             else
             {
-                EffectManager.instance.SystemMessage("" + DataTableManager.Instance.GetLanguageData_2(196), 2);
+                EffectManager.instance.SystemMessage(DataTableManager.Instance.GetLanguageData_2(196), 2);
                 EffectManager.instance.AudioPlay(2);
             }
         }

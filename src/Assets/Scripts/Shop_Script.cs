@@ -530,8 +530,8 @@ public class Shop_Script : MonoBehaviour {
                 Singleton<DataManager>.Instance.gameData.Gift[0]--; //기프트 수량--
 
                 int index_ = DataBaseScript.instance.Check_Inven_Empty(); //사용중이지 않은 인벤넘버를 가져옴
-                int n_temp = DataBaseScript.instance.Get_Star_Draw_Turret_Gift_0();
-                int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(n_temp); //무기별 별확률을 구하여 무기 인덱스를 반환
+                int star_ = DataBaseScript.instance.Get_Star_Draw_Turret_Gift_0();
+                int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(star_); //무기별 별확률을 구하여 무기 인덱스를 반환
 
                 Singleton<DataManager>.Instance.gameData.Inven_Turret_Index[index_] = n_; //인벤토리에 뽑은 무기를 넣는다. 
 
@@ -574,8 +574,8 @@ public class Shop_Script : MonoBehaviour {
 
 
                 int index_ = DataBaseScript.instance.Check_Inven_Empty(); //사용중이지 않은 인벤넘버를 가져옴
-                int n_temp = DataBaseScript.instance.Get_Star_Draw_Turret_Rare();
-                int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(n_temp); //무기별 별확률을 구하여 무기 인덱스를 반환
+                int star_ = DataBaseScript.instance.Get_Star_Draw_Turret_Rare();
+                int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(star_); //무기별 별확률을 구하여 무기 인덱스를 반환
 
                 Singleton<DataManager>.Instance.gameData.Inven_Turret_Index[index_] = n_; //인벤토리에 뽑은 무기를 넣는다. 
 
@@ -621,8 +621,8 @@ public class Shop_Script : MonoBehaviour {
                 for (int i = 0; i < 10; i++) //10x니까 10회 돌리기
                 {
                     int index_ = DataBaseScript.instance.Check_Inven_Empty();
-                    int n_temp = DataBaseScript.instance.Get_Star_Draw_Turret_Rare();
-                    int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(n_temp);
+                    int star_ = DataBaseScript.instance.Get_Star_Draw_Turret_Rare();
+                    int n_ = DataBaseScript.instance.Get_Index_Turret_By_Star(star_);
 
                     Singleton<DataManager>.Instance.gameData.Inven_Turret_Index[index_] = n_;
 
@@ -657,19 +657,19 @@ public class Shop_Script : MonoBehaviour {
 
     private void buy_piece_turret(int star_numb_) //star_numb_ => 0 = 흰별, 1 = 파란별, 2 = 금별
     {
-        int mat_num_ = DataBaseScript.instance.Get_Need_Material_With_Star(star_numb_)[0]; //별에 해당하는 강화석 종류를 가져옴
+        int mat_index_ = DataBaseScript.instance.Get_Need_Material_With_Star(star_numb_)[0]; //별에 해당하는 강화석 종류를 가져옴
         int mat_numb_ = DataBaseScript.instance.Get_Need_Material_With_Star(star_numb_)[1]; // 별에 해당하는 강화석 수량을 가져옴
 
-        if (Singleton<DataManager>.Instance.gameData.material_etc[mat_num_] >= mat_numb_)
+        if (Singleton<DataManager>.Instance.gameData.material_etc[mat_index_] >= mat_numb_)
         {
-            Singleton<DataManager>.Instance.gameData.material_etc[mat_num_] -= mat_numb_; //강화석 소모해서
+            Singleton<DataManager>.Instance.gameData.material_etc[mat_index_] -= mat_numb_; //강화석 소모해서
 
-            int[] temp = DataBaseScript.instance.Get_Turret_Piece_Draw_With_Star(star_numb_); //별로 파편체크함 별종류에 따라 확률체크로 인덱스와 지급수량을 반환받음
+            int[] piece_ = DataBaseScript.instance.Get_Turret_Piece_Draw_With_Star(star_numb_); //별로 파편체크함 별종류에 따라 확률체크로 인덱스와 지급수량을 반환받음
 
-            Singleton<DataManager>.Instance.gameData.Turret_Piece_Numb[temp[0]] += temp[1]; //temp[0] 무기인덱스 temp[1] 별에대한 파편지급수량
+            Singleton<DataManager>.Instance.gameData.Turret_Piece_Numb[piece_[0]] += piece_[1]; //piece_[0] 무기인덱스 piece_[1] 별에대한 파편지급수량
             GameScript_Lobby.instance.PlayerData_Save();
 
-            EffectManager.instance.SystemMessage_GET_TURRET_PIECE(temp[0], temp[1]); //               | | 파편획득.
+            EffectManager.instance.SystemMessage_GET_TURRET_PIECE(piece_[0], piece_[1]); //               | | 파편획득.
 
             GameScript_Lobby.instance.Close_UI();
             Check_Shop_Time();
@@ -691,12 +691,12 @@ public class Shop_Script : MonoBehaviour {
         {
             GameScript_Lobby.instance.GEM -= price_;
 
-            int[] temp = DataBaseScript.instance.Get_Stone_Draw_End(1); //랜덤 돌 돌리기
+            int[] stone_ = DataBaseScript.instance.Get_Stone_Draw_End(1); //랜덤 돌 돌리기
 
-            Singleton<DataManager>.Instance.gameData.material_etc[temp[0]] += temp[1];
+            Singleton<DataManager>.Instance.gameData.material_etc[stone_[0]] += stone_[1];
             GameScript_Lobby.instance.PlayerData_Save();
 
-            EffectManager.instance.SystemMessage_GetMat_Full_One(temp[0], temp[1]); //돌얻은 값 보여줌
+            EffectManager.instance.SystemMessage_GetMat_Full_One(stone_[0], stone_[1]); //돌얻은 값 보여줌
 
             GameScript_Lobby.instance.Close_UI();
             Check_Shop_Time();
@@ -721,12 +721,12 @@ public class Shop_Script : MonoBehaviour {
 
             for (int i = 0; i < 11; i++) //젬을 지불하고 강화석 수령
             {
-                int[] temp = DataBaseScript.instance.Get_Stone_Draw_End(1);
+                int[] stone_ = DataBaseScript.instance.Get_Stone_Draw_End(1);
 
-                Singleton<DataManager>.Instance.gameData.material_etc[temp[0]] += temp[1];
+                Singleton<DataManager>.Instance.gameData.material_etc[stone_[0]] += stone_[1];
 
-                _EndMat[i] = temp[0];
-                _EndMat_v[i] = temp[1];
+                _EndMat[i] = stone_[0];
+                _EndMat_v[i] = stone_[1];
             }
 
             GameScript_Lobby.instance.PlayerData_Save(); //11결과를
